@@ -1,6 +1,4 @@
 using BepInEx;
-using BepInEx.Bootstrap;
-using BepInEx.Configuration;
 using HarmonyLib;
 using System.Reflection;
 using UnityEngine;
