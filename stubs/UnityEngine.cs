@@ -12,11 +12,7 @@ public class Object
         GameObject copy = Copy(original);
         copy.name += "(Clone)";
         copy.transform.parent = parent;
-        foreach (var behaviour in copy.GetComponentsInChildren<MonoBehaviour>())
-        {
-            behaviour.Call("Awake");
-            behaviour.Call("OnEnable");
-        }
+        foreach (var behaviour in copy.GetComponentsInChildren<MonoBehaviour>()) behaviour.Wake();
         return copy;
     }
 
@@ -35,6 +31,12 @@ public class Component : Object
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
+
+    internal void Wake()
+    {
+        Call("Awake");
+        Call("OnEnable");
+    }
 
     internal void Call(string method) =>
         GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(this, null);
@@ -109,8 +111,7 @@ public class GameObject : Object
     public T AddComponent<T>() where T : Component
     {
         Component component = Add(typeof(T));
-        component.Call("Awake");
-        component.Call("OnEnable");
+        component.Wake();
         return (T)component;
     }
 
