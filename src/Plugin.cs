@@ -28,9 +28,8 @@ namespace PuppetJester {
             // The asset path is the bundle's internal lowercase path, not a file path.
             Visuals = bundle.LoadAsset<GameObject>("assets/prefabs/puppet.prefab");
 
-            GameObject go = Visuals;
             // Includes inactive children so every renderer in the prefab shares the enemy layer.
-            foreach (var r in go.GetComponentsInChildren<Renderer>(true))
+            foreach (var r in Visuals.GetComponentsInChildren<Renderer>(true))
                 r.gameObject.layer = LayerMask.NameToLayer("Enemies");
         }
     }
