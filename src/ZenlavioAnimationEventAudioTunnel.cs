@@ -17,10 +17,9 @@ namespace PuppetJester
         /// </summary>
         private void OnEnable()
         {
-            Transform parentTransform = base.gameObject.transform.parent;
-            Transform transform = parentTransform?.Find("OldAnimContainer");
+            Transform oldContainer = transform.parent?.Find("OldAnimContainer");
 
-            PlayAudioAnimationEvent component = transform?.GetComponent<PlayAudioAnimationEvent>();
+            PlayAudioAnimationEvent component = oldContainer?.GetComponent<PlayAudioAnimationEvent>();
 
             // When the sibling or its component is missing, the field keeps its previous value,
             // which is null on first enable, and every forwarder below then does nothing.
